@@ -1,0 +1,310 @@
+using MT.CsTool.Extention;
+using MyDB;
+using MyDB.Extensions;
+using MyDB.Forms.Pages;
+using MyDB.Forms.Pages.SettingPage;
+using MyProcesses;
+using MyVision.Extensions;
+using MyVision.Forms.Pages.SettingPage;
+using System.Collections.Concurrent;
+using Newtonsoft.Json;
+
+namespace MyVision.Forms.Pages
+{
+
+    public partial class RunSettingPage : UserControl
+    {
+        #region Save/Load
+        /// <summary>
+        /// Writes each row's current values back into the stored settings, one record per process
+        /// name. Rows that are neither report nor layout controls are ignored.
+        /// </summary>
+        public void SaveControlsState(TableLayoutPanel tablePanel)
+        {
+            foreach (var control in tablePanel.Controls)
+            {
+                if (control is CsvSettingControl csv)
+                {
+                    var name = csv.ProcessName;
+                    var setting = CsvSetting.Load(name);
+                    // Only the keys are kept. The stored list holds column names, and the
+                    // dictionary values shown in the grid are not saved.
+                    setting.Others = csv.Others.Keys.ToList();
+                    setting.Save();
+                }
+                else if (control is LayoutSettingControl layout)
+                {
+                    var name = layout.ProcessName;
+                    var setting = MyDB.Prj.Layout.Load(name);
+                    setting.InputImage = layout.InputImage;
+                    setting.SaveImageDir = layout.SaveImageDir;
+                    setting.Save();
+                }
+            }
+        }
+
+        /// <summary>
+        /// Rebuilds the panel from scratch. It adds one report row per CsvOutput process and one
+        /// layout row per LayoutOutput process, in the order of MyProcess.AllProcesss.
+        /// </summary>
+        public void LoadControlsState(TableLayoutPanel tablePanel)
+        {
+
+            // Clearing first prevents a second load from duplicating rows for the same process.
+            tablePanel.Controls.Clear();
+            foreach (var p in MyProcess.AllProcesss)
+            {
+                var name = p.ProcessName;
+                if (p.MethodName == MyMethods.CsvOutput)
+                {
+                    var setting = CsvSetting.Load(name);
+                    var control = new CsvSettingControl() { };
+                    foreach (var other in setting.Others)
+                        control.Others.TryAdd(other, "");
+
+                    control.SetLayout(
+                        lbl_ProcessName: name,
+                        setting: setting,
+                        page: this,
+                        dataGridViewColumns: [
+                            ("排除", Consts.checkAlignH),
+                            ("Key", Consts.textAlignL),
+                            ("Value", Consts.textAlignL),
+                            ],
+                        formTitle: "",
+                        gripLines: true,
+                        fSize: [-1, -1],
+                        btnSize: [80, 30],
+                        btnCount: 3,
+                        lblLayout: [("MyLbl_Title", "报表设置")],
+                        prjButtons: [
+                            (0,"右移","右移",ButtonType.MoveRight),
+                            (1,"左移","左移",ButtonType.MoveLeft),
+                            (2,"填充剩余Variables","填充剩余",ButtonType.Function,p=>{
+                                // Adds every project variable not already listed, using the key as
+                                // its value. Entries already present keep their value.
+                                var dbVariables = Prj.Variable.Load();
+                                var others = p.Others;
+                                foreach(var dbVar in dbVariables)
+                                    if(!others.ContainsKey(dbVar.Key) )
+                                        others.TryAdd(dbVar.Key, dbVar.Key);
+                            }),
+                            ]
+                        );
+                    tablePanel.Controls.Add(control);
+                }
+                else if (p.MethodName == MyMethods.LayoutOutput)
+                {
+                    var setting = MyDB.Prj.Layout.Load(name);
+                    var control = new LayoutSettingControl() { };
+                    control.SetLayout(lbl_ProcessName: name,
+                        setting: setting,
+                        gb_Graphic: this.gb_Graphic,
+                        page: this,
+                        getImgPath: this.Btn_getImgPath_Click,
+                        dgv_Graphics: this.DGV_Graphics,
+                        dgv_Record: this.DGV_ImageRecords,
+                        formTitle: "",
+                        gripLines: true,
+                        btnSize: [80, 30],
+                        btnCount: 5,
+                        fSize: [-1, -1]
+                        );
+                    tablePanel.Controls.Add(control);
+                }
+            }
+        }
+
+        /// <summary>
+        /// Builds a list with one entry per layout followed by one entry per non-report process,
+        /// then writes it as indented JSON. The filePath argument is not read.
+        /// </summary>
+        public void SaveToJson(string filePath = "")
+        {
+            var config = new CsvSetting();
+            foreach (var p in MyProcess.AllProcesss)
+            {
+                string processName = p.ProcessName;
+                if (p.MethodName == MyMethods.CsvOutput)
+                {
+                    config.ProcessName = processName;
+                    // A single instance is reused, so each CsvOutput process saves a setting whose
+                    // only assigned field is its name.
+                    config.Save();
+                }
+            }
+
+            var processs = MyDB.Extensions.DBControls.Collector().MyProcesss();
+            var layout = MyDB.Prj.Layout.Load();
+
+            (var path, _, _) = MyFileDialog.SaveFile(title: "保存参数设置", filter: "Json File|*.json", fileName: "RunSetting.json");
+            // If the dialog is cancelled, the file goes to RunSetting.json in the working
+            // directory.
+            if (string.IsNullOrEmpty(path)) path = ".\\RunSetting.json";
+            
+            var saveList = new List<SaveSetting>();
+
+            for (int i = 0; i < layout.Count; i++)
+            {
+                var L = layout[i];
+                // Replaces a null graphics list so the ConvertAll below cannot throw.
+                if (L.Graphics == null) L.Graphics = [];
+                saveList.Add(new SaveSetting()
+                {
+                    名称 = L.Title,
+                    处理方法 = L.MyProcess.MethodName,
+                    输入 = L.InputImage,
+                    输出 = @$"{L.SaveImageDir}\{L.SaveImageHead}.tif;{string.Join(",", L.Graphics.ConvertAll(g => g.GraphicName))}",
+                    记录 = $"{L.ImageTitle}长图;{L.RecordImage1};{L.RecordImage2};{L.RecordImage3}",
+                });
+            }
+            for (int i = 0; i < processs.Count; i++)
+            {
+                var P = processs[i];
+                if (P.MethodName == MyMethods.CsvOutput) continue;
+                // The macro and area lists are chosen by prefix match on the method name, not on
+                // the process name.
+                var 宏绘制 = GetMacro(P.MethodName);
+                saveList.Add(new SaveSetting()
+                {
+                    名称 = P.ProcessName,
+                    处理方法 = P.MethodName,
+                    变量 = "",
+                    检测方法 = $"{宏绘制}.hdev;{宏绘制};0;{P.PipelineCount};启用;Free",
+                    缺陷绘制区 = GetAreaLevel(P.MethodName),
+                });
+            };
+            var json = JsonConvert.SerializeObject(saveList, Newtonsoft.Json.Formatting.Indented);
+            File.WriteAllText(path, json);
+        }
+        /// <summary>
+        /// Reads entries, skipping those whose name starts with '#'. Processes and layouts are
+        /// created only when the process table is empty; otherwise existing ones are looked up by
+        /// name. CsvOutput entries always rewrite their column list.
+        /// </summary>
+        public void LoadFromJson(string filePath = "")
+        {
+            if (string.IsNullOrEmpty(filePath))
+            {
+                (filePath, _) = MyFileDialog.OpenFile(); ;
+            }
+            if (string.IsNullOrEmpty(filePath)) return;
+
+            if (!File.Exists(filePath))
+            {
+                Log.Show("文件不存在!");
+                return;
+            }
+            this.LogInfo?.Invoke($"Json文件路径：{filePath}", LogInfoType.INFO);
+            var json = File.ReadAllText(filePath);
+            // Reads an array of IdaSetting, not of the SaveSetting type written by SaveToJson.
+            var config = JsonConvert.DeserializeObject<RunSettingPage.IdaSetting[]>(json);
+
+            for (int i = 0; i < config.Length; i++)
+            {
+                if (config[i].名称.StartsWith("#"))
+                {
+                    continue;
+                }
+                string name = config[i].名称;
+                string methodName = config[i].处理方法;
+                int pipelineId = 0;
+
+                // With an empty table, every entry is inserted, and pipelineId is the entry's
+                // index in the file, skipped entries included.
+                if (MyDB.Prj.Process.Load().Count == 0)
+                {
+                    pipelineId = i;
+                    Prj.Process.Load().Insert(new MyDB.Prj.Process()
+                    {
+                        ProcessName = name,
+                        MethodName = methodName,
+                    });
+
+                    Prj.Layout.AddLayout(name, "", "", "", "", "", "", "");
+                }
+                else
+                {
+                    var dbpro = MyDB.Prj.Process.WhereName(name);
+                    pipelineId = dbpro.Id;
+                }
+                if (methodName == MyMethods.CsvOutput)
+                {
+                    // A missing 变量 value leaves Others null, not an empty list.
+                    var strs = config[i].变量?.Split(',').ToList();
+                    new CsvSetting() { ProcessName = config[i].名称, Others = strs }.Save();
+                }
+            }
+        }
+
+
+        #endregion
+
+        /// <summary>
+        /// Tests are applied in order and the first matching prefix wins. A name matching none
+        /// returns MacroCSV.
+        /// </summary>
+        private string GetMacro(string name)
+        {
+            var res = "MacroCSV";
+            if (name.StartsWith(MyMethods.Thres))
+            {
+                res = "MacroThres";
+            }
+            else if (name.StartsWith(MyMethods.Param))
+            {
+                res = "MacroMeas";
+            }
+            else if (name.StartsWith(MyMethods.Defect))
+            {
+                res = "MacroDrawRegion";
+            }
+            else if (name.StartsWith(MyMethods.CsvOutput))
+            {
+                res = "MacroCSV";
+            }
+            else if (name.StartsWith(MyMethods.DeepCls))
+            {
+                res = "MacroDefectFilter";
+            }
+            else if (name.StartsWith(MyMethods.Final))
+            {
+                res = "MacroCompose";
+            }
+            return res;
+        }
+
+        /// <summary>
+        /// Same prefix order as GetMacro. A name matching none returns an empty string.
+        /// </summary>
+        private string GetAreaLevel(string name)
+        {
+            var res = "";
+            if (name.StartsWith(MyMethods.Thres))
+            {
+                res = "等级_ROI,阈值缺陷";
+            }
+            else if (name.StartsWith(MyMethods.Param))
+            {
+                res = "等级_ROI_参数N";
+            }
+            else if (name.StartsWith(MyMethods.Defect))
+            {
+                res = "等级_自定义_缺陷";
+            }
+            else if (name.StartsWith(MyMethods.CsvOutput))
+            {
+                res = "无";
+            }
+            else if (name.StartsWith(MyMethods.DeepCls))
+            {
+                res = "DeepCls_Unknow,DeepCls_OK,DeepCls_Def_Dust,DeepCls_Def_Scratch,DeepCls_Def_Spot,DeepCls_Def_Pressure,DeepCls_Def_Block";
+            }
+            else if (name.StartsWith(MyMethods.Final))
+            {
+                res = "阈值缺陷,参数N,自定义缺陷";
+            }
+            return res;
+        }
+    }
+}

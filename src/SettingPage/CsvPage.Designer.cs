@@ -1,0 +1,31 @@
+using Newtonsoft.Json;
+using System.Collections.Concurrent;
+using MT.CsTool.Extention;
+using MyVision.Extensions;
+
+namespace MyVision.Forms.Pages.SettingPage
+{
+    public partial class CsvPage : UserControl
+    {
+        /// <summary>
+        /// 必需的设计器变量。
+        /// </summary>
+        private System.ComponentModel.IContainer components = null;
+
+        /// <summary>
+        /// 清理所有正在使用的资源。
+        /// </summary>
+        /// <param name="disposing">如果应释放托管资源，为 true；否则为 false。</param>
+        protected override void Dispose(bool disposing)
+        {
+#pragma warning disable 162
+            if (disposing && components != null)
+            {
+                components.Dispose();
+            }            
+                
+            base.Dispose(disposing);
+#pragma warning restore 162
+        }
+    }
+}
