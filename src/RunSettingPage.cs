@@ -12,7 +12,7 @@ using Newtonsoft.Json;
 namespace MyVision.Forms.Pages
 {
 
-    public partial class RunSettingPage : UserControl
+    public partial class RunSettingPage : SettingEditPage
     {
         #region Save/Load
         /// <summary>
@@ -35,7 +35,7 @@ namespace MyVision.Forms.Pages
                 else if (control is LayoutSettingControl layout)
                 {
                     var name = layout.ProcessName;
-                    var setting = MyDB.Prj.Layout.Load(name);
+                    var setting = SettingPage.Layout.Load(name);
                     setting.InputImage = layout.InputImage;
                     setting.SaveImageDir = layout.SaveImageDir;
                     setting.Save();
@@ -95,7 +95,7 @@ namespace MyVision.Forms.Pages
                 }
                 else if (p.MethodName == MyMethods.LayoutOutput)
                 {
-                    var setting = MyDB.Prj.Layout.Load(name);
+                    var setting = SettingPage.Layout.Load(name);
                     var control = new LayoutSettingControl() { };
                     control.SetLayout(lbl_ProcessName: name,
                         setting: setting,
@@ -117,7 +117,7 @@ namespace MyVision.Forms.Pages
 
         /// <summary>
         /// Builds a list with one entry per layout followed by one entry per non-report process,
-        /// then writes it as indented JSON. The filePath argument is not read.
+        /// then writes it as indented JSON to filePath, or to the file chosen in a dialog when it is empty.
         /// </summary>
         public void SaveToJson(string filePath = "")
         {
@@ -127,17 +127,16 @@ namespace MyVision.Forms.Pages
                 string processName = p.ProcessName;
                 if (p.MethodName == MyMethods.CsvOutput)
                 {
-                    config.ProcessName = processName;
-                    // A single instance is reused, so each CsvOutput process saves a setting whose
-                    // only assigned field is its name.
+                    config = CsvSetting.Load(processName);
                     config.Save();
                 }
             }
 
             var processs = MyDB.Extensions.DBControls.Collector().MyProcesss();
-            var layout = MyDB.Prj.Layout.Load();
+            var layout = SettingPage.Layout.Load();
 
-            (var path, _, _) = MyFileDialog.SaveFile(title: "保存参数设置", filter: "Json File|*.json", fileName: "RunSetting.json");
+            var path = filePath;
+            if (string.IsNullOrEmpty(path)) (path, _, _) = MyFileDialog.SaveFile(title: "保存参数设置", filter: "Json File|*.json", fileName: "RunSetting.json");
             // If the dialog is cancelled, the file goes to RunSetting.json in the working
             // directory.
             if (string.IsNullOrEmpty(path)) path = ".\\RunSetting.json";
@@ -197,9 +196,9 @@ namespace MyVision.Forms.Pages
             }
             this.LogInfo?.Invoke($"Json文件路径：{filePath}", LogInfoType.INFO);
             var json = File.ReadAllText(filePath);
-            // Reads an array of IdaSetting, not of the SaveSetting type written by SaveToJson.
-            var config = JsonConvert.DeserializeObject<RunSettingPage.IdaSetting[]>(json);
+            var config = JsonConvert.DeserializeObject<SaveSetting[]>(json);
 
+            var empty = MyDB.Prj.Process.Load().Count == 0;
             for (int i = 0; i < config.Length; i++)
             {
                 if (config[i].名称.StartsWith("#"))
@@ -212,7 +211,7 @@ namespace MyVision.Forms.Pages
 
                 // With an empty table, every entry is inserted, and pipelineId is the entry's
                 // index in the file, skipped entries included.
-                if (MyDB.Prj.Process.Load().Count == 0)
+                if (empty)
                 {
                     pipelineId = i;
                     Prj.Process.Load().Insert(new MyDB.Prj.Process()
@@ -221,7 +220,7 @@ namespace MyVision.Forms.Pages
                         MethodName = methodName,
                     });
 
-                    Prj.Layout.AddLayout(name, "", "", "", "", "", "", "");
+                    SettingPage.Layout.AddLayout(name, "", "", "", "", "", "", "");
                 }
                 else
                 {
@@ -230,8 +229,7 @@ namespace MyVision.Forms.Pages
                 }
                 if (methodName == MyMethods.CsvOutput)
                 {
-                    // A missing 变量 value leaves Others null, not an empty list.
-                    var strs = config[i].变量?.Split(',').ToList();
+                    var strs = config[i].变量?.Split(',').ToList() ?? [];
                     new CsvSetting() { ProcessName = config[i].名称, Others = strs }.Save();
                 }
             }
@@ -239,6 +237,24 @@ namespace MyVision.Forms.Pages
 
 
         #endregion
+
+        /// <summary>
+        /// Asks for an image file and puts its path into the input image box of the layout row
+        /// whose button was clicked. A cancelled dialog changes nothing.
+        /// </summary>
+        private void Btn_getImgPath_Click(object sender, EventArgs e)
+        {
+            (var path, _) = MyFileDialog.OpenFile("图像文件|*.bmp;*.jpg;*.png;*.tif;*.tiff|所有文件|*.*");
+            if (!string.IsNullOrEmpty(path)) ((Control)sender).Parent.Controls["InputImage"].Text = path;
+        }
+
+        /// <summary>
+        /// One entry of the run-setting file.
+        /// </summary>
+        public class SaveSetting
+        {
+            public string 名称, 处理方法, 输入, 输出, 记录, 变量, 检测方法, 缺陷绘制区;
+        }
 
         /// <summary>
         /// Tests are applied in order and the first matching prefix wins. A name matching none

@@ -22,5 +22,12 @@ namespace MyVision
         /// </summary>
         NOSHOW = 4
     }
+    public static class Log
+    {
+        /// <summary>
+        /// Shows msg to the user in a message box.
+        /// </summary>
+        public static void Show(string msg) => MessageBox.Show(msg);
+    }
     public enum DictionaryChangeType { Added, Removed, Renamed, Updated }
 }
