@@ -17,7 +17,7 @@ namespace MyDB
         public static T Load<T>(string table) where T : new()
         {
             var file = Path.Combine(DataDir, table + ".json");
-            return File.Exists(file) ? JsonConvert.DeserializeObject<T>(File.ReadAllText(file)) ?? new T() : new T();
+            return File.Exists(file) ? JsonConvert.DeserializeObject<T>(File.ReadAllText(file)) : new T();
         }
 
         public static void Save(string table, object rows)
