@@ -50,7 +50,9 @@ namespace MyVision.Forms.Pages
         public void LoadControlsState(TableLayoutPanel tablePanel)
         {
 
-            // Clearing first prevents a second load from duplicating rows for the same process.
+            // Clearing first prevents a second load from duplicating rows for the same process;
+            // the old rows are disposed so their handles are released.
+            foreach (var old in tablePanel.Controls.Cast<Control>().ToList()) old.Dispose();
             tablePanel.Controls.Clear();
             foreach (var p in MyProcess.AllProcesss)
             {
@@ -225,7 +227,7 @@ namespace MyVision.Forms.Pages
                 else
                 {
                     var dbpro = MyDB.Prj.Process.WhereName(name);
-                    pipelineId = dbpro.Id;
+                    pipelineId = dbpro?.Id ?? 0;
                 }
                 if (methodName == MyMethods.CsvOutput)
                 {

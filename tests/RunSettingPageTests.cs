@@ -121,6 +121,11 @@ public class RunSettingPageTests
         Assert.Equal(names, Prj.Process.Load().Select(p => p.ProcessName));
         Assert.Equal(names, Layout.Load().Select(l => l.ProcessName));
         Assert.Equal(["a", "b"], CsvSetting.Load("报表").Others);
+
+        File.WriteAllText(file, """[{"名称":"新的","处理方法":"Thres2"}, {"名称":"报表","处理方法":"CsvOutput","变量":"c"}]""");
+        page.LoadFromJson(file);
+        Assert.Equal(names, Prj.Process.Load().Select(p => p.ProcessName));
+        Assert.Equal(["c"], CsvSetting.Load("报表").Others);
         page.LoadControlsState((TableLayoutPanel)Find(page, "tablePanel"));
         Assert.Equal(3, Rows(page).Count);
         Assert.Empty(((CsvSettingControl)Rows(page)[1]).Others);
