@@ -60,7 +60,7 @@ namespace MyVision.Forms.Pages
                 if (p.MethodName == MyMethods.CsvOutput)
                 {
                     var setting = CsvSetting.Load(name);
-                    var control = new CsvSettingControl() { };
+                    var control = new CsvSettingControl();
                     foreach (var other in setting.Others)
                         control.Others.TryAdd(other, "");
 
@@ -98,7 +98,7 @@ namespace MyVision.Forms.Pages
                 else if (p.MethodName == MyMethods.LayoutOutput)
                 {
                     var setting = SettingPage.Layout.Load(name);
-                    var control = new LayoutSettingControl() { };
+                    var control = new LayoutSettingControl();
                     control.SetLayout(lbl_ProcessName: name,
                         setting: setting,
                         gb_Graphic: this.gb_Graphic,
@@ -174,7 +174,7 @@ namespace MyVision.Forms.Pages
                     检测方法 = $"{宏绘制}.hdev;{宏绘制};0;{P.PipelineCount};启用;Free",
                     缺陷绘制区 = GetAreaLevel(P.MethodName),
                 });
-            };
+            }
             var json = JsonConvert.SerializeObject(saveList, Newtonsoft.Json.Formatting.Indented);
             File.WriteAllText(path, json);
         }
@@ -187,7 +187,7 @@ namespace MyVision.Forms.Pages
         {
             if (string.IsNullOrEmpty(filePath))
             {
-                (filePath, _) = MyFileDialog.OpenFile(); ;
+                (filePath, _) = MyFileDialog.OpenFile();
             }
             if (string.IsNullOrEmpty(filePath)) return;
 
