@@ -123,25 +123,21 @@ namespace MyVision.Forms.Pages
         /// </summary>
         public void SaveToJson(string filePath = "")
         {
-            var config = new CsvSetting();
             foreach (var p in MyProcess.AllProcesss)
             {
-                string processName = p.ProcessName;
                 if (p.MethodName == MyMethods.CsvOutput)
                 {
-                    config = CsvSetting.Load(processName);
-                    config.Save();
+                    CsvSetting.Load(p.ProcessName).Save();
                 }
             }
 
             var processs = MyDB.Extensions.DBControls.Collector().MyProcesss();
             var layout = SettingPage.Layout.Load();
 
-            var path = filePath;
-            if (string.IsNullOrEmpty(path)) (path, _, _) = MyFileDialog.SaveFile(title: "保存参数设置", filter: "Json File|*.json", fileName: "RunSetting.json");
+            if (string.IsNullOrEmpty(filePath)) (filePath, _, _) = MyFileDialog.SaveFile(title: "保存参数设置", filter: "Json File|*.json", fileName: "RunSetting.json");
             // If the dialog is cancelled, the file goes to RunSetting.json in the working
             // directory.
-            if (string.IsNullOrEmpty(path)) path = ".\\RunSetting.json";
+            if (string.IsNullOrEmpty(filePath)) filePath = ".\\RunSetting.json";
             
             var saveList = new List<SaveSetting>();
 
@@ -176,7 +172,7 @@ namespace MyVision.Forms.Pages
                 });
             }
             var json = JsonConvert.SerializeObject(saveList, Newtonsoft.Json.Formatting.Indented);
-            File.WriteAllText(path, json);
+            File.WriteAllText(filePath, json);
         }
         /// <summary>
         /// Reads entries, skipping those whose name starts with '#'. Processes and layouts are
