@@ -15,7 +15,7 @@ namespace MyVision.Forms.Pages.SettingPage
         private ConcurrentDictionary<string, string> others = new();
 
         /// <summary>
-        /// Read-only here. The value is assigned inside the control, presumably through SetLayout.
+        /// Read-only here. SetLayout assigns it.
         /// </summary>
         public string ProcessName { get => processName; }
 
